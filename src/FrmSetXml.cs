@@ -86,8 +86,8 @@ namespace UpdateServerXml
                     return;
                 }
 
-                mUpdateDirectoryName = txtUpdateDirectoryName.Text.Substring(txtUpdateDirectoryName.Text.LastIndexOf("\\") + 1);
-                mZipDirectoryName = txtZipDirectoryName.Text.Substring(txtZipDirectoryName.Text.LastIndexOf("\\") + 1);
+                mUpdateDirectoryName = Path.GetFileName(txtUpdateDirectoryName.Text);
+                mZipDirectoryName = Path.GetFileName(txtZipDirectoryName.Text);
 
                 if (!Directory.Exists(mUpdatePath + mUpdateDirectoryName))
                 {
@@ -205,7 +205,7 @@ namespace UpdateServerXml
         {
             if (fileApp.ShowDialog() == DialogResult.OK)
             {
-                txtApplication.Text = fileApp.FileName.Substring(fileApp.FileName.LastIndexOf('\\') + 1);
+                txtApplication.Text = Path.GetFileName(fileApp.FileName);
                 mAppFile = fileApp.FileName;
             }
         }
