@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -38,9 +39,9 @@ namespace UpdateServerXml.Tests
             return Directory.CreateDirectory(Path.Combine(dir, Path.Combine(names))).FullName;
         }
 
-        string Make(string content, string folder, params string[] names)
+        string Make(string content, params string[] names)
         {
-            string path = Path.Combine(Folder(folder), Path.Combine(names));
+            string path = Path.Combine(dir, Path.Combine(names));
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, content);
             return path;
@@ -56,7 +57,7 @@ namespace UpdateServerXml.Tests
             Assert.Empty(Ui.Click(form, "button2_Click"));
         }
 
-        System.Collections.Generic.List<string> ChooseFolder(string dialog, string handler, string path)
+        List<string> ChooseFolder(string dialog, string handler, string path)
         {
             Ui.Field<FolderBrowserDialog>(form, dialog).SelectedPath = path;
             return Ui.Click(form, handler);
@@ -180,12 +181,12 @@ namespace UpdateServerXml.Tests
             foreach (string file in new[] { a, b })
             {
                 string name = Path.GetFileName(file);
-                string archive = Path.Combine(dir, "ZipFile", file.Substring(Path.Combine(dir, "Update").Length + 1) + ".rar");
+                string relative = file.Substring(Path.Combine(dir, "Update").Length + 1);
+                string archive = Path.Combine(dir, "ZipFile", relative + ".rar");
                 XmlNode update = Saved("/configuration/UpdateFiles/FileDescription[@FileName='" + name + ".rar']");
                 Assert.Equal("V1.0.0.0", update.Attributes["FileVersion"].Value);
                 Assert.Equal(Md5(archive), update.Attributes["MD5"].Value);
-                Assert.Equal(Md5(file), Saved("/configuration/CopyFiles/FileDescription[@ClientPath='"
-                    + file.Substring(Path.Combine(dir, "Update").Length + 1) + "']").Attributes["MD5"].Value);
+                Assert.Equal(Md5(file), Saved("/configuration/CopyFiles/FileDescription[@ClientPath='" + relative + "']").Attributes["MD5"].Value);
                 using (ZipArchive zip = ZipFile.OpenRead(archive))
                 {
                     ZipArchiveEntry entry = Assert.Single(zip.Entries);
