@@ -213,7 +213,7 @@ namespace UpdateServerXml
         public void UpdateXML()
         {
             XmlDocument xml = new XmlDocument();
-            xml = localxml;
+            xml = (XmlDocument)localxml?.Clone();
             if (xml == null)
             {
                 xml = CreateXml();
@@ -558,7 +558,11 @@ namespace UpdateServerXml
                 //-ep不携带路径
                 p.StartInfo.Arguments = " a -m5 -o+ -y -ep \"" + mZipFileName + "\" \"" + mFileName + "\"";
                 p.Start();
-                p.WaitForExit(mMilliseconds);
+                if (!p.WaitForExit(mMilliseconds))
+                {
+                    p.Kill();
+                    throw new Exception("压缩文件超时:" + mFileName);
+                }
             }
             finally
             {

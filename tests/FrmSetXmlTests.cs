@@ -208,6 +208,37 @@ namespace UpdateServerXml.Tests
         }
 
         [Fact]
+        public void Update_ArchiveSlowerThanWait_FailsAndKeepsXml_ThenNextUpdatePacksIt()
+        {
+            OpenConfig("");
+            string a = Make("alpha", "Update", "a.txt");
+            Folder("ZipFile");
+            Assert.Empty(Ui.Click(form, "button1_Click"));
+            string saved = File.ReadAllText(Config);
+            File.WriteAllText(a, "alpha, changed");
+
+            string winRar = Path.Combine(Application.StartupPath, "WinRar", "WinRAR.exe");
+            string stub = File.ReadAllText(winRar);
+            List<string> messages;
+            try
+            {
+                File.WriteAllText(winRar, "#!/bin/sh\nexec sleep 70\n");
+                messages = Ui.Click(form, "button1_Click");
+            }
+            finally
+            {
+                File.WriteAllText(winRar, stub);
+            }
+            Assert.StartsWith("有未知错误发生", Assert.Single(messages));
+            Assert.Equal(saved, File.ReadAllText(Config));
+
+            Assert.Empty(Ui.Click(form, "button1_Click"));
+            XmlNode changed = Saved("/configuration/UpdateFiles/FileDescription[@FileName='a.txt.rar']");
+            Assert.Equal("V1.0.0.1", changed.Attributes["FileVersion"].Value);
+            Assert.Equal(Md5(Path.Combine(dir, "ZipFile", "a.txt.rar")), changed.Attributes["MD5"].Value);
+        }
+
+        [Fact]
         public void Update_RefusesBadInput_AndWritesNothing()
         {
             OpenConfig("");
