@@ -61,7 +61,7 @@ namespace UpdateServerXml
         /// </summary>
         static XmlDocument localxml;
 
-        int log;
+        int mZipTime;
 
         public FrmSetXml()
         {
@@ -74,8 +74,8 @@ namespace UpdateServerXml
             {
                 try
                 {
-                    log = Convert.ToInt32(txtZipTime.Text) * 1000;
-                    if (log < 0)
+                    mZipTime = Convert.ToInt32(txtZipTime.Text) * 1000;
+                    if (mZipTime < 0)
                     {
                         throw new Exception();
                     }
@@ -259,7 +259,7 @@ namespace UpdateServerXml
                         tnode.Attributes["FileSize"].Value = GetFileSizeOfKB(f.Length).ToString();
                         tnode.Attributes["ClientPath"].Value = currentPath;
                         tnode.Attributes["IsZipFile"].Value = IsZipFile(currentPath).ToString();
-                        tnode.Attributes["FileZipTime"].Value = log.ToString();
+                        tnode.Attributes["FileZipTime"].Value = mZipTime.ToString();
                         tnode.Attributes["MD5"].Value = PublicMethod.MD5File(f.FullName);
                     }
                 }
@@ -313,7 +313,7 @@ namespace UpdateServerXml
                     elec.Attributes.Append(readattrIsZipFile);
 
                     XmlAttribute readattrFileZipTime = xml.CreateAttribute("FileZipTime");
-                    readattrFileZipTime.Value = log.ToString();
+                    readattrFileZipTime.Value = mZipTime.ToString();
                     elec.Attributes.Append(readattrFileZipTime);
 
                     XmlAttribute readattrMd5a = xml.CreateAttribute("MD5");
