@@ -185,9 +185,9 @@ namespace UpdateServerXml
                 file.Filter = "XML文件|*.xml";
                 if (file.ShowDialog() == DialogResult.OK)
                 {
-                    txtXmlFile.Text = @file.FileName;
-                    mXmlName = Path.GetFileName(@file.FileName);
-                    mUpdatePath = Path.GetDirectoryName(@file.FileName) + "\\";
+                    txtXmlFile.Text = file.FileName;
+                    mXmlName = Path.GetFileName(file.FileName);
+                    mUpdatePath = Path.GetDirectoryName(file.FileName) + "\\";
                     txtUpdateDirectoryName.Text = mUpdatePath + UpdateDirectoryName;
                     txtZipDirectoryName.Text = mUpdatePath + ZipDirectoryName;
                     ReadXml();
@@ -212,8 +212,7 @@ namespace UpdateServerXml
 
         public void UpdateXML()
         {
-            XmlDocument xml = new XmlDocument();
-            xml = (XmlDocument)localxml?.Clone();
+            XmlDocument xml = (XmlDocument)localxml?.Clone();
             if (xml == null)
             {
                 xml = CreateXml();
@@ -224,7 +223,7 @@ namespace UpdateServerXml
 
             // 跟据控件值设置节点值
             root.ChildNodes[1].Attributes["Value"].Value = txtVersion.Text;
-            root.ChildNodes[2].Attributes["Value"].Value = (txtInfo.Text.ToString().Trim() == "" ? "默认更新" : txtInfo.Text);
+            root.ChildNodes[2].Attributes["Value"].Value = (txtInfo.Text.Trim() == "" ? "默认更新" : txtInfo.Text);
             root.ChildNodes[3].Attributes["Value"].Value = System.DateTime.Now.ToString();
             root.ChildNodes[4].Attributes["Value"].Value = txtUpdatePath.Text;
             XmlNode nodeUpdateFiles = root.SelectSingleNode("UpdateFiles");
@@ -386,7 +385,7 @@ namespace UpdateServerXml
                     + " 文件版本:" + n.Attributes["FileVersion"].InnerText.PadRight(10)
                     + " 文件MD5值:" + n.Attributes["MD5"].InnerText.PadRight(20)
                     + " 文件大小:" + n.Attributes["FileSize"].InnerText.PadRight(10)
-                    + " 客户端安装路径:" + n.Attributes["ClientPath"].InnerText.PadRight(50)); ;
+                    + " 客户端安装路径:" + n.Attributes["ClientPath"].InnerText.PadRight(50));
 
             }
         }
@@ -410,8 +409,7 @@ namespace UpdateServerXml
         /// <returns></returns>
         private string UpdateVersion(string oldVersion)
         {
-            string[] oldversion = new string[4];
-            oldversion = oldVersion.Split('.');
+            string[] oldversion = oldVersion.Split('.');
             if (oldversion[3] != "99")
             {
                 oldversion[3] = (Convert.ToInt16(oldversion[3]) + 1).ToString();
